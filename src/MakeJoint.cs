@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class MakeJoint : MonoBehaviour
+{
+    Rigidbody sphare;
+
+    /// <summary>
+    /// Awake resolves the body so it is already set when Start connects it to the hinge.
+    /// </summary>
+    void Awake()
+    {
+        if (gameObject.name == "Player")
+        {
+            sphare = GameObject.Find("Sphere").GetComponent<Rigidbody>();
+        }
+        else
+        {
+            sphare = GameObject.Find("Sphere (19)").GetComponent<Rigidbody>();
+        }
+    }
+
+    // Use this for initialization
+    void Start()
+    {
+        gameObject.GetComponent<HingeJoint>().connectedBody = sphare;
+    }
+
+    /// <summary>
+    /// Unity calls this when the hinge breaks under force, passing the force that broke it.
+    /// </summary>
+    void OnJointBreak(float breakForce)
+    {
+        FindObjectOfType<GameplayScript>().ShowGameOver();
+        gameObject.GetComponent<MakeJoint>().enabled = false;
+        Debug.Log("A joint has just been broken!, force: " + breakForce);
+    }
+}
