@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class LevelHandlerScript : MonoBehaviour
+{
+    public static bool isRewardedVideoClicked;
+}

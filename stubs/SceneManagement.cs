@@ -1,0 +1,26 @@
+// Stand-ins for Unity's scene loading, and two namespaces that the scripts import unused.
+using System;
+
+namespace UnityEngine.SceneManagement
+{
+    public static class SceneManager
+    {
+        static string[] buildOrder = { "MainMenu", "LevelSelection", "GamePlay" };
+        // The open scene, and the one that the host builds at the end of the frame.
+        public static string active, loading;
+
+        public static void LoadScene(string sceneName) => loading = sceneName;
+
+        public static void LoadScene(int sceneBuildIndex) => loading = buildOrder[sceneBuildIndex];
+
+        public static (string name, int buildIndex) GetActiveScene() => (active, Array.IndexOf(buildOrder, active));
+    }
+}
+
+namespace UnityEngine.UI
+{
+}
+
+namespace UnityEngine.Networking
+{
+}
