@@ -38,7 +38,7 @@ public static class Host
 
     public static void Open(string scene)
     {
-        // The old scene's objects and their Invokes are gone.
+        // The old scene and its Invokes are gone.
         SceneManager.active = scene;
         SceneManager.loading = null;
         GameObject.scene.Clear();

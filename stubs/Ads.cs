@@ -1,5 +1,4 @@
-// Stand-ins for the ad services (Unity Ads, Chartboost, the Google Mobile Ads script): each ad is
-// a console line.
+// Stand-ins for the ad services: each ad is a console line.
 using System;
 using UnityEngine;
 

@@ -1,6 +1,4 @@
 // Stand-ins for Unity's scene loading, and two namespaces that the scripts import unused.
-using System;
-
 namespace UnityEngine.SceneManagement
 {
     public static class SceneManager
@@ -13,7 +11,7 @@ namespace UnityEngine.SceneManagement
 
         public static void LoadScene(int sceneBuildIndex) => loading = buildOrder[sceneBuildIndex];
 
-        public static (string name, int buildIndex) GetActiveScene() => (active, Array.IndexOf(buildOrder, active));
+        public static (string name, int buildIndex) GetActiveScene() => (active, System.Array.IndexOf(buildOrder, active));
     }
 }
 

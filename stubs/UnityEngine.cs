@@ -108,7 +108,7 @@ public static class Time
     }
 }
 
-// Kept in a file in the working folder, so that the values outlast a run.
+// Kept in a file, so that the values outlast a run.
 public static class PlayerPrefs
 {
     const string file = "PlayerPrefs.json";

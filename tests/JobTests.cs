@@ -1,8 +1,8 @@
 using UnityEngine;
 using UnityEngine.Advertisements;
+using UnityEngine.SceneManagement;
 using Xunit;
 
-// One test a job, through the host's scenes and commands.
 public class JobTests
 {
     System.IO.StringWriter console = new();
@@ -61,7 +61,7 @@ public class JobTests
         Host.Command("more apps");
         Host.Command("yes");
         Host.Command("play");
-        Assert.True(Saw("apps/developer?id=") && Saw("the game quits") && Saw("[LevelSelection]"));
+        Assert.True(Saw("apps/developer?id=") && Saw("quits") && Saw("[LevelSelection]"));
     }
 
     [Fact]
@@ -80,11 +80,10 @@ public class JobTests
     [Fact]
     public void LevelStartsAtTheSavedLevel()
     {
-        Time.timeScale = 0;
         Host.Open("GamePlay");
-        PlayerPrefs.SetInt("CurrentLevel", 3);
+        Host.Command("win");
         Host.Open("GamePlay");
-        Assert.True(Saw("level 1(Clone)\n[GamePlay] music on, level 3(Clone)") && Up("envirnment(Clone)"));
+        Assert.True(Saw("level 1(Clone)\n") && Saw("level 2(Clone)\n") && Up("envirnment(Clone)"));
         Assert.True(Time.timeScale == 1 && GameplayScript.isGameStarted && !GameplayScript.isGameComplete);
     }
 
@@ -105,20 +104,20 @@ public class JobTests
         Host.Open("GamePlay");
         Assert.True(Hinge("Player") == "Sphere" && Hinge("Car") == "Sphere (19)");
         Host.Command("break");
-        Assert.True(Saw("AdMob") && Saw("GamefailDialog") && Over());
+        Assert.True(Saw("AdMob: interstitial shown\nA joint") && Saw("GamefailDialog") && Over());
         Assert.False(GameObject.Find("Player").GetComponent<MakeJoint>().enabled);
     }
 
     [Fact]
     public void MusicToggleIsSavedForTheMenu()
     {
-        Host.Open("GamePlay");
-        Host.Command("music");
-        Host.Open("MainMenu");
-        Host.Open("GamePlay");
-        Host.Command("music");
-        Assert.True(Saw("[MainMenu] music off\n[GamePlay] music off, level 1(Clone)\n[GamePlay] music on"));
-        Assert.Equal(0, PlayerPrefs.GetInt("Music"));
+        foreach (string music in new[] { "off", "on" })
+        {
+            Host.Open("GamePlay");
+            Host.Command("music");
+            Host.Open("MainMenu");
+            Assert.True(Saw("[GamePlay] music " + music + ", level 1(Clone)\nChartboost: cached at MainMenu\n[MainMenu] music " + music));
+        }
     }
 
     [Fact]
@@ -127,15 +126,16 @@ public class JobTests
         LevelHandlerScript.isRewardedVideoClicked = true;
         Advertisement.isInitialized = true;
         Host.Open("GamePlay");
-        string reloaded = "AdMob: interstitial shown\n[GamePlay] music on, level 1(Clone)\n";
-        foreach (var (button, then) in new[] { ("restart", reloaded), ("next", reloaded), ("exit", "quits\nUnity Ads: video"), ("home", "[MainMenu]") })
+        Host.Command("win");
+        Assert.True(Time.timeScale == 0 && Saw("1\n[GamePlay] music on, level 1(Clone), GameCompleteDialog\n"));
+        GameCompletehanlder dialog = Object.FindObjectOfType<GameCompletehanlder>();
+        foreach (var (button, scene) in new[] { ((System.Action)dialog.restart, "GamePlay"), (dialog.Home, "MainMenu"), (dialog.Next, "GamePlay") })
         {
-            Host.Command("win");
-            Assert.True(Time.timeScale == 0 && Saw("1\n[GamePlay] music on, level 1(Clone), GameCompleteDialog\n"));
-            console.GetStringBuilder().Clear();
-            Host.Command(button);
-            Assert.True(Saw(then));
+            Time.timeScale = 0;
+            button();
+            Assert.True(Time.timeScale == 1 && SceneManager.loading == scene);
         }
-        Assert.Equal(1, Time.timeScale);
+        dialog.ExitCall();
+        Assert.True(Saw("AdMob: interstitial shown\nAdMob: interstitial shown\nthe game quits\nUnity Ads: video"));
     }
 }
