@@ -89,6 +89,7 @@ public static class Host
         level.GameCompleteDialog = new GameObject("GameCompleteDialog") { activeSelf = false };
         GameCompletehanlder complete = level.GameCompleteDialog.AddComponent<GameCompletehanlder>();
         complete.NextButton = new GameObject("NextButton");
+        // The win dialog's script starts as the dialog opens.
         return new Commands
         {
             { "music", level.MusicHandler },
