@@ -50,12 +50,12 @@ public class GameCompletehanlder : MonoBehaviour
 
     public void ExitCall()
     {
-        Application.Quit();
         if (Advertisement.IsReady("video"))
         {
             Advertisement.Show("video");
            
         }
+        Application.Quit();
 
     }
 

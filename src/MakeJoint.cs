@@ -30,7 +30,10 @@ public class MakeJoint : MonoBehaviour
     /// </summary>
     void OnJointBreak(float breakForce)
     {
-        FindObjectOfType<GameplayScript>().ShowGameOver();
+        if (!GameplayScript.isGameComplete)
+        {
+            FindObjectOfType<GameplayScript>().ShowGameOver();
+        }
         gameObject.GetComponent<MakeJoint>().enabled = false;
         Debug.Log("A joint has just been broken!, force: " + breakForce);
     }

@@ -4,7 +4,7 @@ namespace UnityEngine.SceneManagement
     public static class SceneManager
     {
         static string[] buildOrder = { "MainMenu", "LevelSelection", "GamePlay" };
-        // The open scene, and the one that the host builds at the end of the frame.
+        // The open scene, and the one built at the frame's end.
         public static string active, loading;
 
         public static void LoadScene(string sceneName) => loading = sceneName;

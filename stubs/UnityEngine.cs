@@ -131,7 +131,7 @@ public static class PlayerPrefs
 
 public static class Resources
 {
-    // Prefabs are engine assets: each loads as a blank placeholder.
+    // Each prefab loads as a blank placeholder.
     public static Object Load(string path) => new Object { name = path };
 }
 

@@ -136,6 +136,6 @@ public class JobTests
             Assert.True(Time.timeScale == 1 && SceneManager.loading == scene);
         }
         dialog.ExitCall();
-        Assert.True(Saw("AdMob: interstitial shown\nAdMob: interstitial shown\nthe game quits\nUnity Ads: video"));
+        Assert.True(Saw("AdMob: interstitial shown\nAdMob: interstitial shown\nUnity Ads: video shown\nthe game quits"));
     }
 }
