@@ -16,14 +16,14 @@ public class GameplayScript : MonoBehaviour
     public GameObject GamefailDialog;
 
     GameObject env;
-    GameObject env1;   
+    GameObject level;   
     
       public void Awake()
     {
         env = Instantiate(Resources.Load("envirnment")) as GameObject;
         // The prefab name comes from CurrentLevel. For example, 3 loads "level 3", and 1 is used
         // when the key is unset.
-        env1 = Instantiate(Resources.Load("level " + PlayerPrefs.GetInt("CurrentLevel", 1))) as GameObject;
+        level = Instantiate(Resources.Load("level " + PlayerPrefs.GetInt("CurrentLevel", 1))) as GameObject;
 
     }
 
