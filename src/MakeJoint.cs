@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class MakeJoint : MonoBehaviour
 {
-    Rigidbody sphare;
+    Rigidbody sphere;
 
     /// <summary>
     /// Awake resolves the body so it is already set when Start connects it to the hinge.
@@ -11,18 +11,18 @@ public class MakeJoint : MonoBehaviour
     {
         if (gameObject.name == "Player")
         {
-            sphare = GameObject.Find("Sphere").GetComponent<Rigidbody>();
+            sphere = GameObject.Find("Sphere").GetComponent<Rigidbody>();
         }
         else
         {
-            sphare = GameObject.Find("Sphere (19)").GetComponent<Rigidbody>();
+            sphere = GameObject.Find("Sphere (19)").GetComponent<Rigidbody>();
         }
     }
 
     // Use this for initialization
     void Start()
     {
-        gameObject.GetComponent<HingeJoint>().connectedBody = sphare;
+        gameObject.GetComponent<HingeJoint>().connectedBody = sphere;
     }
 
     /// <summary>
