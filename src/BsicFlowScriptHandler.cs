@@ -36,8 +36,7 @@ public class BsicFlowScriptHandler : MonoBehaviour
         PlayerPrefs.SetInt("ShowRateDialog", timePlay);
         // Music 0, which is also the default when unset, means play; 1 means stop.
         // GameplayScript.MusicHandler writes the same key.
-        int Isplaying = PlayerPrefs.GetInt("Music", 0);
-        if (Isplaying == 0)
+        if (PlayerPrefs.GetInt("Music", 0) == 0)
         {
             GameObject.Find("BgMusic").GetComponent<AudioSource>().Play();
         }

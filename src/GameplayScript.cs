@@ -34,8 +34,7 @@ public class GameplayScript : MonoBehaviour
         isGameStarted = true;
         isGameComplete = false;
         audioMusic = GameObject.Find("BgMusic").GetComponent<AudioSource>();
-        int Isplaying = PlayerPrefs.GetInt("Music", 0);
-        if (Isplaying == 0)
+        if (PlayerPrefs.GetInt("Music", 0) == 0)
         {
             audioMusic.Play();
         } 
