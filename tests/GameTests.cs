@@ -3,11 +3,11 @@ using UnityEngine.Advertisements;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-public class JobTests
+public class GameTests
 {
     System.IO.StringWriter console = new();
 
-    public JobTests()
+    public GameTests()
     {
         PlayerPrefs.DeleteAll();
         Advertisement.isInitialized = false;
