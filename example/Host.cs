@@ -89,11 +89,10 @@ public static class Host
         level.GameCompleteDialog = new GameObject("GameCompleteDialog") { activeSelf = false };
         GameCompletehanlder complete = level.GameCompleteDialog.AddComponent<GameCompletehanlder>();
         complete.NextButton = new GameObject("NextButton");
-        // The win dialog's script starts as the dialog opens.
         return new Commands
         {
             { "music", level.MusicHandler },
-            { "win", () => { level.ShowGameComplete(); level.GameCompleteDialog.SendMessage("Start"); } },
+            { "win", level.ShowGameComplete },
             { "break", () => player.gameObject.SendMessage("OnJointBreak", 1000f) },
             { "home", complete.Home },
             { "next", complete.Next },

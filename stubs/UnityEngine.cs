@@ -32,7 +32,16 @@ public class GameObject : Object
 
     public static GameObject Find(string name) => scene.Find(g => g.activeSelf && g.name == name);
 
-    public void SetActive(bool value) => activeSelf = value;
+    // Showing a hidden object starts its scripts.
+    public void SetActive(bool value)
+    {
+        if (value && !activeSelf)
+        {
+            activeSelf = true;
+            SendMessage("Start");
+        }
+        activeSelf = value;
+    }
 
     public T GetComponent<T>() where T : Component => components.OfType<T>().FirstOrDefault();
 
